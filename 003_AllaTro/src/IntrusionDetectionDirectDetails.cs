@@ -1,0 +1,11 @@
+using VideoOS.Platform;
+using VideoOS.Platform.Background;
+using TelleNia;
+namespace AllaTro
+{
+    public class IntrusionDetectionDirectDetails
+    {
+        public uint num_of_people{ get; set; }
+        public CameraRecord source { get; set; }
+    }
+}
