@@ -1,3 +1,5 @@
+using AllaTro;
+
 namespace XProtectGateway.dto
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using VideoOS.Platform;
-using VideoOS.Platform.Background;
 using TelleNia;
 namespace AllaTro
 {
