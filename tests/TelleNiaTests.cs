@@ -36,7 +36,7 @@ namespace Tests
         [Fact]
         public void LoginAddsHostWithSchemeAndLogoutForgetsIt()
         {
-            var uri = new Uri("http://vms-test-host/");
+            var uri = new Uri("https://vms-test-host/");
             MilestoneUtil.Login("vms-test-host", "user", "secret");
             VideoOS.Platform.SDK.Environment.Login(uri, false);
 

@@ -12,9 +12,9 @@ namespace TelleNia
         public static void Login(string url, string user, string password)
         {
             Logout();
-            // UriBuilder accepts a bare host name without a scheme and adds one, giving Login an
-            // absolute Uri.
-            Uri uri = new UriBuilder(url).Uri;
+            // A bare host name without a scheme gets https, so the Basic credentials are not sent in
+            // plain text; UriBuilder gives Login an absolute Uri.
+            Uri uri = new UriBuilder(url.Contains(Uri.SchemeDelimiter) ? url : Uri.UriSchemeHttps + Uri.SchemeDelimiter + url).Uri;
             VideoOS.Platform.SDK.Environment.AddServer(uri, VideoOS.Platform.Login.Util.BuildCredentialCache(uri, user, password, "Basic"), false);
             VideoOS.Platform.SDK.Environment.Login(uri, false);
         }

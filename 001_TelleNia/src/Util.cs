@@ -47,6 +47,7 @@ namespace TelleNia
         {
             var registry = Registry.LocalMachine.CreateSubKey(RegistryKey);
             object result = registry.GetValue(key);
+            registry.Close();
             if (result == null)
             {
                 // A missing value gives default(T), for example 0 for int or null for string.

@@ -52,7 +52,17 @@ namespace AllaTro
             if (_httpListener == null)
                 return;
 
-            var context = _httpListener.EndGetContext(result);
+            // Stop ends the pending receive, and the field may still be set when this runs.
+            var listener = (System.Net.HttpListener)result.AsyncState;
+            System.Net.HttpListenerContext context;
+            try
+            {
+                context = listener.EndGetContext(result);
+            }
+            catch (Exception) when (!listener.IsListening)
+            {
+                return;
+            }
             var request = context.Request;
 
             if (request.HttpMethod == "POST")
@@ -79,7 +89,14 @@ namespace AllaTro
 
             context.Response.OutputStream.Close();
 
-            _httpListener.BeginGetContext(WebRequestCallback, _httpListener);
+            try
+            {
+                listener.BeginGetContext(WebRequestCallback, listener);
+            }
+            catch (InvalidOperationException) when (!listener.IsListening)
+            {
+                // Stop ran while the request was handled.
+            }
         }
     }
 }
