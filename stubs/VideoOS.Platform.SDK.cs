@@ -12,7 +12,6 @@ namespace VideoOS.Platform.SDK
     public static class Environment
     {
         private static readonly Dictionary<Uri, CredentialCache> Servers = new Dictionary<Uri, CredentialCache>();
-        private static readonly HashSet<Uri> LoggedIn = new HashSet<Uri>();
 
         // The stand-in takes the flag that callers pass but does not use it.
         public static void AddServer(Uri uri, CredentialCache credentials, bool flag)
@@ -24,13 +23,11 @@ namespace VideoOS.Platform.SDK
         {
             if (!Servers.ContainsKey(uri))
                 throw new InvalidOperationException("No server was added for " + uri);
-            LoggedIn.Add(uri);
         }
 
         public static void RemoveAllServers()
         {
             Servers.Clear();
-            LoggedIn.Clear();
         }
     }
 }
