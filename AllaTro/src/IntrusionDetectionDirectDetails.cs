@@ -1,5 +1,3 @@
-using VideoOS.Platform;
-using TelleNia;
 namespace AllaTro
 {
     public class IntrusionDetectionDirectDetails

@@ -4,9 +4,6 @@
  * CreateSubKey, which creates it if absent, so reads also need write access.
  */
 using Microsoft.Win32;
-using TelleNia;
-using VideoOS.Platform;
-using VideoOS.Platform.SDK;
 
 namespace TelleNia
 {
