@@ -11,6 +11,6 @@ namespace AllaTro
         internal int Width { get; }
         internal int Height { get; }
 
-        internal float Ratio { get { return (float)Width / (float)Height; } }
+        internal float Ratio { get { return (float)Width / Height; } }
     }
 }
