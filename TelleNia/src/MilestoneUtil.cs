@@ -3,7 +3,6 @@
  * earlier calls, then registers the address with Basic credentials and logs in.
  */
 using System;
-using VideoOS.Platform.SDK;
 
 namespace TelleNia
 {
